@@ -1,0 +1,9 @@
+public enum eCURRENTPAGE
+{
+	Menu,
+	Settings,
+	Store,
+	Theme,
+	Mode,
+	GoatSelection
+}

@@ -1,0 +1,6 @@
+public enum eGAME_CONTROLLER
+{
+	Character,
+	Car,
+	Bike
+}

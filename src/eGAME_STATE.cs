@@ -1,0 +1,10 @@
+public enum eGAME_STATE
+{
+	PlayState,
+	PauseState,
+	TaskState,
+	GameOverState,
+	GameWinState,
+	ShowAchievement,
+	CameraChangeState
+}
