@@ -940,7 +940,7 @@ public class GameplayManager : MonoBehaviour {
 			SoundHandler.Instance.PlayHitWood();
 			sErrorMesg = "Cart "; score = 10;
 			// Hits count toward a task only in task mode, only while that task is unfinished, and,
-			// for village items, only when the scene's task flag is nonzero.
+			// for village items and jungle animals, only when the scene's task flag is nonzero.
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0") && TaskHandler.Instance.task2 != 0){
 					TaskHandler.Instance.mtSecond+=1;
 					SetToTaskHandler(1,TaskHandler.Instance.mtSecond, TaskHandler.Instance.mSecond[TaskHandler.Instance.currentTaskIndex]);
@@ -1144,7 +1144,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.JUNGLE_COW:
 			SoundHandler.Instance.PlayHitSteel();
 			sErrorMesg = "Cow"; score = 5;
-				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[0].Equals("0")){
+				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[0].Equals("0") && TaskHandler.Instance.task1 != 0){
 					TaskHandler.Instance.mtFrist+=1;
 					SetToTaskHandler(0,TaskHandler.Instance.mtFrist, TaskHandler.Instance.mFrist[TaskHandler.Instance.currentTaskIndex]);
 				}
@@ -1152,7 +1152,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.JUNGLE_DEER:
 			SoundHandler.Instance.PlayHitSteel();
 			sErrorMesg = "Deer"; score = 5;
-			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0")){
+			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0") && TaskHandler.Instance.task2 != 0){
 					TaskHandler.Instance.mtSecond+=1;
 					SetToTaskHandler(1,TaskHandler.Instance.mtSecond, TaskHandler.Instance.mSecond[TaskHandler.Instance.currentTaskIndex]);
 			}
@@ -1164,7 +1164,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.JUNGLE_HIPPO:
 			SoundHandler.Instance.PlayHitSteel();
 			sErrorMesg = "Hippo"; score = 5;
-				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[3].Equals("0")){
+				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[3].Equals("0") && TaskHandler.Instance.task4 != 0){
 					TaskHandler.Instance.mtFourth+=1;
 					SetToTaskHandler(3,TaskHandler.Instance.mtFourth, TaskHandler.Instance.mFourth[TaskHandler.Instance.currentTaskIndex]);
 				}
@@ -1184,7 +1184,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.JUNGLE_ZEBRA:
 			SoundHandler.Instance.PlayHitSteel();
 			sErrorMesg = "Zebra"; score = 5;
-				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[2].Equals("0")){
+				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[2].Equals("0") && TaskHandler.Instance.task3 != 0){
 					TaskHandler.Instance.mtThird+=1;
 					SetToTaskHandler(2,TaskHandler.Instance.mtThird, TaskHandler.Instance.mThird[TaskHandler.Instance.currentTaskIndex]);
 				}
@@ -1319,9 +1319,8 @@ public class GameplayManager : MonoBehaviour {
 	}
 
 	void ShowAchievementUnlock(int achievemntUnlockedVal) {
-		// Returns only when both instances are null. If only the animation script is null, the
-		// next line still dereferences it.
-		if(AchievementsHandler.Instance == null && AchievementAnimationScript.Instance == null)	
+		// Returns when either instance is missing.
+		if(AchievementsHandler.Instance == null || AchievementAnimationScript.Instance == null)	
 			return;
 		AchievementAnimationScript.Instance.StartAnimationForAchievements(achievemntUnlockedVal);
 	}

@@ -1134,13 +1134,18 @@ public class GoatMenuHandler : MonoBehaviour
 		mi_SelectedGoatID = selectedGoat;
 		mg_GoatSelectionHandler.GetComponent<GoatSelectionHandler>().EnableStoreBuyButton(mi_SelectedGoatID);
 		
-		// At the first goat only Prev is hidden, and at the last goat only Next is hidden. Both
-		// are shown again only from the middle branch.
+		// At the first goat Prev is hidden and Next shown, at the last goat Next is hidden and
+		// Prev shown, and in between both show.
 		if(mi_SelectedGoatID == 1)
+		{
 			mg_PrevButton.SetActive(false);
-		
+			mg_NextButton.SetActive(true);
+		}
 		else if(mi_SelectedGoatID == GlobalVariables.g_iTotalGoatCharacters)
+		{
 			mg_NextButton.SetActive(false);
+			mg_PrevButton.SetActive(true);
+		}
 		
 		else
 		{

@@ -82,7 +82,7 @@ public class GoatSelectionHandler : MonoBehaviour
 		int maxPage = GlobalVariables.g_iTotalGoatCharacters ;
 		int checkEnablePage = PlayerPrefs.GetInt(GlobalVariables.g_sEnabledGoat);
 		// Nothing is bought once the enabled count reaches g_iTotalGoatCharacters. btnIndex is the
-		// goat the buy button was last shown for.
+		// goat shown.
 		if(checkEnablePage < maxPage)
 		{
 			switch(btnIndex)
@@ -246,12 +246,12 @@ public class GoatSelectionHandler : MonoBehaviour
 			}
 			mg_Text.text = txt;
 		}
-		// SetActive and btnIndex change only when visibility actually flips.
+		// SetActive changes only when visibility actually flips; btnIndex follows the goat shown.
 		if(enableBuy != mg_StoreBuyButton.activeInHierarchy)
 		{
 			mg_StoreBuyButton.SetActive(enableBuy);
-			btnIndex = selectedGoat;
 		}
+		btnIndex = selectedGoat;
 
 	}
 	

@@ -83,10 +83,9 @@ public class LevelCompleteHandler : MonoBehaviour
 		// The bonus is 50 points per unit of levelCompleteTimer, shown with no decimals. Example:
 		// a timer of 12.4 shows 620.
 		lc_TimeBonusDisplay.guiText.text		= (GameplayManager.Instance.levelCompleteTimer*50).ToString("0");
-		// Total is the bonus plus the level score. Example: 620 + 900 = 1520. Convert.ToInt16
-		// rounds to nearest and throws OverflowException above 32767. The total is saved as the
-		// balance the goat screen spends.
-		totalPointsScored = System.Convert.ToInt16((GameplayManager.Instance.levelCompleteTimer*50) + currentScore);
+		// Total is the saved balance, which already holds this level's hits, plus the bonus.
+		// Example: 12000 + 620 = 12620. The total is saved as the balance the goat screen spends.
+		totalPointsScored = System.Convert.ToInt32((GameplayManager.Instance.levelCompleteTimer*50) + totalPointsScored);
 		PlayerPrefs.SetInt(GlobalVariables.g_sTotalPointsScored,totalPointsScored);
 		lc_TotalScoreDisplay.guiText.text		= totalPointsScored.ToString();
 		
@@ -192,7 +191,7 @@ public class LevelCompleteHandler : MonoBehaviour
 		
 		f_delay += 0.2f;
 		f_delay += 0.2f;
-		iTween.MoveTo(lc_MoreGame		, iTween.Hash("position", new Vector3(0.645f,0.08f,5), "time", 0.35f, "delay", f_delay, "easetype", iTween.EaseType.easeOutBack));							
+		iTween.MoveTo(lc_MoreGame		, iTween.Hash("position", new Vector3(0.645f,0.08f,5), "time", 0.35f, "delay", f_delay, "easetype", iTween.EaseType.easeOutBack, "oncomplete", "EntryAniamtionComplete", "oncompletetarget", gameObject));							
 	}
 	
 	

@@ -69,7 +69,7 @@ public class MenuGoatManager : MonoBehaviour
 		mf_CompletedAniamtionCount++;
 		
 		// Walking needs both the count past its target and this goat being the selected one; any
-		// other outcome plays an idle clip.
+		// other outcome plays an idle clip, and a count past its target starts again.
 		if((mf_CompletedAniamtionCount > mf_TotalAniamtionCount) && (mi_GoatID == GoatMenuHandler.Instance.mi_SelectedGoatID))
 		{
 			if(mi_GoatID == GoatMenuHandler.Instance.mi_SelectedGoatID)
@@ -78,7 +78,7 @@ public class MenuGoatManager : MonoBehaviour
 			}
 			return;
 		}
-		else
+		else if(mf_CompletedAniamtionCount > mf_TotalAniamtionCount)
 		{
 			mf_CompletedAniamtionCount				=	0;
 		}

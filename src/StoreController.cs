@@ -96,7 +96,6 @@ public class StoreController : MonoBehaviour
 
 		if(Btn_Buy_UnLckGoats_Themes.GetScreenRect().Contains(position)) {
 			OnButtonClick(Btn_Buy_UnLckGoats_Themes.gameObject);
-			OnButtonClick(Btn_Buy_UnLckAllGoats.gameObject);
 			Prime31.GoogleIAB.purchaseProduct( "com.cowboy.horse.simulator.unlockall" );
 			print ("Btn_Buy_UnLckGoats_Themes Is Released");
 		}

@@ -54,7 +54,7 @@ public class ThemeSelectionHandler : MonoBehaviour
 
     void OnEnable()
     {
-		iTween.FadeTo(mg_BG, iTween.Hash("a", 0f, "time", 0.01f, "delay", delay, "easetype", iTween.EaseType.linear));
+		iTween.FadeTo(mg_BG, iTween.Hash("a", 0f, "time", 0.01f, "delay", 0, "easetype", iTween.EaseType.linear));
 		// The indicators stay hidden until disableTouch re-evaluates them after the entry
 		// animation.
 		mg_CityIndicator.SetActive(false);

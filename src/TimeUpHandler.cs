@@ -87,7 +87,7 @@ public class TimeUpHandler : MonoBehaviour {
 		iTween.FadeTo(mg_TotalScore,iTween.Hash("a", 1.0f, "time", 0.35f, "delay", f_delay, "easetype", iTween.EaseType.linear));
 		
 		f_delay += 0.2f;
-		iTween.MoveTo(mg_Retry, iTween.Hash("position", new Vector3(0.40f, 0.32f, 3.0f), "time", 0.35f, "delay", f_delay, "easetype", iTween.EaseType.easeOutBack));
+		iTween.MoveTo(mg_Retry, iTween.Hash("position", new Vector3(0.40f, 0.07f, 3.0f), "time", 0.35f, "delay", f_delay, "easetype", iTween.EaseType.easeOutBack));
 		
 		// Two steps here put Twitter at 1.5 s. The buttons after it start at 1.7, 1.9, 2.1 and 2.3
 		// s.
