@@ -56,7 +56,9 @@ public class GameplayTests : Play
 		Assert.Equal(eGAME_STATE.PlayState, Gameplay.mGameState);
 		Run("tap CameraButton", "tap CameraButton", "tap CameraButton", "wait 0.5");
 		Assert.Equal(2, GameManager.Instance.tCount);
-		Run("tap PauseButton", "wait 1", "tap pause_Close", "wait 1");
+		Run("tap PauseButton", "wait 1", "tap pause_Retry", "wait 0.5");
+		Assert.Equal(1, Count("scene LoadingScene"));
+		Run("tap pause_Close", "wait 1");
 		Assert.Equal(4, GameManager.Instance.tCount);
 		Assert.Equal(eGAME_STATE.PlayState, Gameplay.mGameState);
 		Run("tap TaskArrow", "wait 0.5", "tap Jump Button", "wait 0.5");
