@@ -65,7 +65,6 @@ namespace UnityEngine
 		readonly Transform m_Transform;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -141,16 +140,12 @@ namespace UnityEngine
 		[NonSerialized] internal GameObject m_GameObject;
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public GUITexture guiTexture { get { return m_GameObject.guiTexture; } }
 		public GUIText guiText { get { return m_GameObject.guiText; } }
 		public Animation animation { get { return m_GameObject.animation; } }
 		public AudioSource audio { get { return m_GameObject.audio; } }
-		public void SendMessage(string method) { m_GameObject.SendMessage(method, null); }
-		public void SendMessage(string method, object value) { m_GameObject.SendMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -256,7 +251,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? m_LocalPosition : m_Parent.position + m_LocalPosition; }
 			set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
 		}
-		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Quaternion rotation
 		{
 			get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }

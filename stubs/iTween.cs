@@ -64,7 +64,7 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		m_Running = true;
-		foreach (iTween other in GetComponents<iTween>().Where(o => o != this && o.m_Running && o.m_Kind == m_Kind).ToArray())
+		foreach (iTween other in gameObject.GetComponents<iTween>().Where(o => o != this && o.m_Running && o.m_Kind == m_Kind).ToArray())
 			DestroyImmediate(other);
 		string move = m_Kind == "moveby" ? "move" : m_Kind;
 		switch (move)
