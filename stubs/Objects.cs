@@ -26,8 +26,6 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
-		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && m_Destroyed); }
-		public override int GetHashCode() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o)
 		{

@@ -75,6 +75,16 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void A_level_without_the_banner_still_unlocks_achievements()
+	{
+		Run("pref AchievementTarget5 2");
+		TimeTrial();
+		Object.DestroyImmediate(Obj("AchievementBanner"));
+		Run("hit WOODEN_BOX_1", "hit WOODEN_BOX_2", "wait 1");
+		Assert.Equal(1, Pref(GlobalVariables.g_sAchievementBool + "5"));
+	}
+
+	[Fact]
 	public void Intro_can_be_skipped_only_in_its_first_five_seconds()
 	{
 		Run("wait 8", "tap 640 450", "wait 0.1");
