@@ -77,14 +77,13 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Records what it plays; there is no audio device.</summary>
+	/// <summary>Records whether its clip is playing; there is no audio device.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastOneShot { get; private set; }
-		public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; }
+		public void PlayOneShot(AudioClip oneShot) { }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
