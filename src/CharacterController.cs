@@ -48,5 +48,7 @@ public class CharacterController : MonoBehaviour
 	{
 		m_Animation.CrossFade(m_IdleClip.name);
 		GetComponent<Collider>().enabled = true;
+		// Set down beside the vehicle, out of reach of the car (4.5) and bike (4) mount checks.
+		transform.position = transform.parent.position + new Vector3(5f, 0f, 0f);
 	}
 }

@@ -11,6 +11,7 @@ public class GameplayTests : Play
 	{
 		ToGoats();
 		Run("tap 740 200", "wait 1.5");
+		Assert.True(Said("scene LoadingScene"));
 		LoadingPage page = LoadingPage.Instance;
 		Assert.Equal("Village_Theme", Application.loadedLevelName);
 		Assert.True(Field<float>(page, "progress") > 0.1f);
@@ -108,9 +109,11 @@ public class GameplayTests : Play
 	}
 
 	[Fact]
-	public void Pause_home_goes_to_the_menu()
+	public void Pause_home_goes_to_the_menu_even_after_a_retry()
 	{
 		Level("Village", false);
+		Run("escape", "wait 1", "tap pause_Retry", "wait 9", "tap 740 200", "wait 8");
+		Assert.Equal("Village_Theme", Application.loadedLevelName);
 		Run("escape", "wait 1", "tap pause_Home", "wait 18");
 		Assert.Equal("GoatSelectionScene", Application.loadedLevelName);
 		Assert.True(OnScreen("PlayButton"));
@@ -201,7 +204,7 @@ public class GameplayTests : Play
 		Run("wait 4");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(eGAME_STATE.PlayState, Gameplay.mGameState);
-		Run("move Goat1 30 0 0", "tap 640 360", "tap CharacterEnableButton");
+		Run("tap 640 360", "tap CharacterEnableButton", "tap 640 360", "wait 1", "tap 640 360");
 		Assert.Equal(eGAME_CONTROLLER.Character, Gameplay.mGameContoller);
 		Assert.Null(Obj("Goat1").transform.parent);
 		Assert.Equal("Idle", Obj("Horse_new animation").animation.playing);

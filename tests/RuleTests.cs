@@ -100,5 +100,7 @@ public class RuleTests : Play
 		Assert.Equal(eGAME_CONTROLLER.Bike, Gameplay.mGameContoller);
 		Assert.Equal(Obj("Bike").transform, Obj("Goat1").transform.parent);
 		Assert.True(Obj("CarEnableButton").activeSelf);
+		Run("wait 4", "tap 640 360", "tap CharacterEnableButton", "tap 640 360", "wait 1");
+		Assert.Equal(eGAME_CONTROLLER.Character, Gameplay.mGameContoller);
 	}
 }
