@@ -598,7 +598,7 @@ public class GameplayManager : MonoBehaviour {
 			GameConfigs.mee.ShowAd();
 			GoatMenuHandler.isRetryPress = true;
 			// Both retry and home reload through LoadingScene with GoatSelectionScene as the
-			// target. Retry also raises isRetryPress.
+			// target. Retry raises isRetryPress and Home clears it.
 			GlobalVariables.g_sSceneToBeLoaded	=	"GoatSelectionScene";
 			Application.LoadLevel("LoadingScene");			
 			break;
@@ -608,6 +608,7 @@ public class GameplayManager : MonoBehaviour {
 		case "GamePlayHome":
 			Debug.Log("Pausehomebtn");	
 			GameConfigs.mee.ShowUnityAd();
+			GoatMenuHandler.isRetryPress = false;
 			GlobalVariables.g_sSceneToBeLoaded	=	"GoatSelectionScene";
 			Application.LoadLevel("LoadingScene");
 			break;
