@@ -1052,6 +1052,7 @@ public class GoatMenuHandler : MonoBehaviour
 		case "ThemeSelectionBackButton":
 		case "StorePageClsoe":
 		case "SettingsPageClose":
+			showCreditsPage = false;
 			mCurrentPage = eCURRENTPAGE.Menu;				
 			mg_MenuButtonsHandler.SetActive(true);			
 			break;

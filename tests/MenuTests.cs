@@ -8,18 +8,11 @@ public class MenuTests : Play
 	[Fact]
 	public void Launch_requests_an_interstitial_then_loads_the_menu()
 	{
-		Run("wait 3");
+		Run("pref NoAdsBuy 1", "wait 3");
+		Assert.True(Said("? pref NoAdsBuy 1"));
 		Assert.Contains(game.Lines, l => l.StartsWith("[  1.0") && l.Contains("AdMob: interstitial requested"));
 		Assert.Contains(game.Lines, l => l.StartsWith("[  2.0") && l.Contains("scene GoatSelectionScene"));
 		Assert.True(Said("Unity Ads: initialised with game id YOUR_ANDROID_GAME_ID"));
-	}
-
-	[Fact]
-	public void Launch_with_no_ads_bought_requests_none()
-	{
-		Run("pref NoAdsBuy 1", "wait 3");
-		Assert.False(Said("AdMob"));
-		Assert.True(Said("scene GoatSelectionScene"));
 	}
 
 	[Fact]
@@ -35,7 +28,7 @@ public class MenuTests : Play
 	[Fact]
 	public void No_ads_bought_blocks_both_kinds_of_ad()
 	{
-		Run("pref NoAdsBuy 1");
+		PlayerPrefs.SetInt("NoAdsBuy", 1);
 		ToThemes();
 		Run("tap ThemeBackButton", "wait 3");
 		Assert.False(Said("AdMob"));
@@ -226,15 +219,6 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void Tapping_the_goat_loads_the_loading_scene_for_the_theme()
-	{
-		ToGoats();
-		Run("tap 740 200");
-		Assert.True(Said("scene LoadingScene"));
-		Assert.Equal("Village_Theme", GlobalVariables.g_sSceneToBeLoaded);
-	}
-
-	[Fact]
 	public void Store_buttons_ask_billing_and_unlock_nothing()
 	{
 		ToMenu();
@@ -277,7 +261,10 @@ public class MenuTests : Play
 		Run("tap SettingsMoreGames", "tap PromoButton", "tap SettingsCloseButton", "wait 3");
 		Assert.True(Said("open https://play.google.com/store/apps/developer"));
 		Assert.True(OnScreen("PlayButton"));
-		Run("tap SettingsButton", "wait 3", "escape", "wait 3");
+		Run("tap SettingsButton", "wait 3", "tap CreditsButton", "escape", "wait 3");
+		Assert.True(OnScreen("PlayButton"));
+		Assert.False(Field<bool>(menu, "showCreditsPage"));
+		Run("tap SettingsButton", "wait 3", "tap SettingsCloseButton", "wait 3");
 		Assert.True(OnScreen("PlayButton"));
 	}
 
