@@ -55,7 +55,9 @@ public class Game
 		case "tap": Tap(w.Length == 3 && IsNumber(w[1]) ? new Vector2(Number(w, 1), Number(w, 2)) : TapPoint(Name(w, 1, 0))); break;
 		case "drag": Drag(new Vector2(Number(w, 1), Number(w, 2)), new Vector2(Number(w, 3), Number(w, 4))); break;
 		case "escape": Input.SetEscape(); Engine.Frame(); break;
-		case "pref": PlayerPrefs.SetInt(Arg(w, 1), (int)Number(w, 2)); break;
+		case "pref":
+			if (Arg(w, 1) == "NoAdsBuy") throw new CommandError("NoAdsBuy is set only by a paid purchase");
+			PlayerPrefs.SetInt(w[1], (int)Number(w, 2)); break;
 		case "prefs": foreach (var kv in PlayerPrefs.All) Engine.Print(kv.Key + " = " + kv.Value); break;
 		case "show": Engine.Print(Show(Find(Name(w, 1, 0)))); break;
 		case "move": Find(Name(w, 1, 3)).transform.position = new Vector3(Number(w, w.Length - 3), Number(w, w.Length - 2), Number(w, w.Length - 1)); break;
