@@ -82,10 +82,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 		public void PlayOneShot(AudioClip oneShot) { }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	/// <summary>A sphere for the stand-in's contact test (see Engine.Contact).</summary>

@@ -140,9 +140,7 @@ namespace UnityEngine
 		public Transform transform { get { return m_GameObject.transform; } }
 		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public GUITexture guiTexture { get { return m_GameObject.guiTexture; } }
 		public GUIText guiText { get { return m_GameObject.guiText; } }
-		public Animation animation { get { return m_GameObject.animation; } }
 		public AudioSource audio { get { return m_GameObject.audio; } }
 	}
 

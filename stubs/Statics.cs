@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal static int s_Frame;
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
-		public static float time { get { return (float)s_Time; } }
 
 		internal static void Reset() { s_Time = 0; s_RealTime = 0; s_Frame = 0; timeScale = 1f; deltaTime = 0f; }
 		internal static void Advance()
@@ -24,7 +23,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
