@@ -81,8 +81,7 @@ namespace UnityEngine
 	{
 		internal static readonly SortedDictionary<string, object> s_Values = new SortedDictionary<string, object>();
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return s_Values; } }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static void SetInt(string key, int value) { s_Values[key] = value; }
 		public static string GetString(string key, string defaultValue) { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
