@@ -67,8 +67,8 @@ public class GoatPopUpHandler : MonoBehaviour
 	
 	void EntryAnimation()
 	{
-		// Set before the tweens start, so Escape on the selection screen stays off for the whole
-		// slide-in.
+		// Set before the tweens start and cleared when the slide-out ends, so Escape on the
+		// selection screen stays off while the pop-up shows.
 		GoatMenuHandler.Instance.isPopUpEnable = true;
 		delay = 0.1f;
 		// Staggered starts: panel at 0.1 s, close button at 0.15 s, buy button at 0.2 s.
@@ -83,7 +83,6 @@ public class GoatPopUpHandler : MonoBehaviour
 	
 	void ExitAnimation()
 	{
-		GoatMenuHandler.Instance.isPopUpEnable = false;
 		delay = 0f;
 		iTween.MoveTo(mg_ALL_GOATS, iTween.Hash("position", new Vector3(0.4f,1,10), "time", 0.35f, "delay", delay, "easetype", iTween.EaseType.easeOutBack));
 		
@@ -96,6 +95,7 @@ public class GoatPopUpHandler : MonoBehaviour
 	}
 	void OnExitAnimationComplete()
 	{
+		GoatMenuHandler.Instance.isPopUpEnable = false;
 		gameObject.SetActive(false);
 	}
 }

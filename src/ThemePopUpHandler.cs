@@ -58,8 +58,7 @@ public class ThemePopUpHandler : MonoBehaviour
 	}
 	void EntryAnimation()
 	{
-		// Raised when the entry starts and lowered when the exit starts, not when either animation
-		// finishes.
+		// Raised when the entry starts and lowered when the exit finishes.
 		GoatMenuHandler.Instance.isPopUpEnable = true;
 		delay = 0.1f;
 		iTween.MoveTo(mg_ALL_THEMES,iTween.Hash("position",new Vector3(0.35f,0.35f,10f),"time",0.35f,"delay",delay,"easetype",iTween.EaseType.easeOutBack));
@@ -73,7 +72,6 @@ public class ThemePopUpHandler : MonoBehaviour
 	
 	void ExitAnimation()
 	{
-		GoatMenuHandler.Instance.isPopUpEnable = false;
 		// All three leave together with no stagger; the buy button's tween deactivates the popup
 		// after 0.35 s.
 		delay = 0.0f;
@@ -84,6 +82,7 @@ public class ThemePopUpHandler : MonoBehaviour
 	
 	void OnExitAnimationComplete()
 	{
+		GoatMenuHandler.Instance.isPopUpEnable = false;
 		gameObject.SetActive(false);
 	}
 }

@@ -211,7 +211,7 @@ public class MenuTests : Play
 		Run("escape", "wait 3", "tap VillageThemeButton", "wait 3", "tap TimeTrialButton", "wait 4");
 		Run("tap GoatBackButton", "wait 3", "escape", "wait 1", "tap VillageThemeButton", "wait 3", "tap TimeTrialButton", "wait 4");
 		Assert.True(OnScreen("GoatPopUpBuy"));
-		Run("tap GoatPopUpBuy", "tap GoatPopUpClose", "wait 1");
+		Run("tap GoatPopUpBuy", "tap GoatPopUpClose", "wait 0.1", "escape", "wait 1");
 		Assert.True(Said("GoogleIAB: purchase com.cowboy.horse.simulator.unlockhorses"));
 		Assert.False(Obj("GoatPopUp").activeSelf);
 		Assert.Equal(1, Pref(GlobalVariables.g_sEnabledGoat));
