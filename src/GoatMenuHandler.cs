@@ -950,12 +950,11 @@ public class GoatMenuHandler : MonoBehaviour
 		}
 		#endregion
 		
-		// Without a store buy press, only the goat whose ID equals the stored g_sEnabledGoat value
-		// loads. After a buy press, any goat up to that value loads. With a stored 3, the first
-		// rule allows only goat 3 and the second allows goats 1 to 3.
+		// With or without a store buy press, any goat up to the stored g_sEnabledGoat value loads.
+		// With a stored 3, goats 1 to 3 load.
 		if(!StoreController.storeBuyBtnPress)
 		{
-			if(mi_SelectedGoatID == PlayerPrefs.GetInt(GlobalVariables.g_sEnabledGoat))
+			if(mi_SelectedGoatID <= PlayerPrefs.GetInt(GlobalVariables.g_sEnabledGoat))
 			{
 				GlobalVariables.g_iCurrentGoatSelected = mi_SelectedGoatID;
 				Application.LoadLevel("LoadingScene");

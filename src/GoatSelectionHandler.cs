@@ -193,9 +193,8 @@ public class GoatSelectionHandler : MonoBehaviour
 	}
 	/// <summary>
 	/// Decides whether the points-buy button shows for selectedGoat and sets its price text.
-	/// Without the store flag, only the currently enabled goat hides the button. With the flag,
-	/// every goat up to the enabled one hides it. Example: enabled 3, goat 2 shows the button
-	/// without the flag and hides it with the flag.
+	/// With or without the store flag, every goat up to the enabled one hides it. Example:
+	/// enabled 3, goat 2 hides the button and goat 4 shows it.
 	/// </summary>
 	public void EnableStoreBuyButton(int selectedGoat)
 	{
@@ -204,7 +203,7 @@ public class GoatSelectionHandler : MonoBehaviour
 
 		if(!StoreController.storeBuyBtnPress)
 		{
-			if(selectedGoat == checkEnabledPage)
+			if(selectedGoat <= checkEnabledPage)
 			{
 				enableBuy = false;
 			}

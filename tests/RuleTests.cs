@@ -8,14 +8,19 @@ public class RuleTests : Play
 	static GameplayManager Gameplay { get { return GameplayManager.Instance; } }
 
 	[Fact]
-	public void Only_the_enabled_goat_loads_until_the_store_finds_every_goat_unlocked()
+	public void Goats_up_to_the_enabled_one_load_and_are_not_sold_again()
 	{
-		Run("pref IsPlayerPrefs 1", "pref EnabledGoat 3");
+		Run("pref IsPlayerPrefs 1", "pref EnabledGoat 3", "pref TotalPointsScored 15000");
 		ToGoats();
+		for (int i = 0; i < 3; i++) Run("tap NextGoatButton", "wait 3");
 		Run("tap 740 200", "wait 0.5");
 		Assert.False(Said("scene LoadingScene"));
-		Run("tap NextGoatButton", "wait 3", "tap NextGoatButton", "wait 3", "tap 740 200");
+		Run("tap PrevGoatButton", "wait 3", "tap PrevGoatButton", "wait 3", "tap GoatBuyButton", "wait 1");
+		Assert.Equal(3, Pref(GlobalVariables.g_sEnabledGoat));
+		Assert.Equal(15000, Pref(GlobalVariables.g_sTotalPointsScored));
+		Run("tap PrevGoatButton", "wait 3", "tap 740 200");
 		Assert.True(Said("scene LoadingScene"));
+		Assert.Equal(1, GlobalVariables.g_iCurrentGoatSelected);
 
 		Game again = new Game();
 		again.Run("pref IsPlayerPrefs 1", "pref EnabledGoat 5", "pref EnabledTheme 3", "wait 12", "tap StoreButton", "wait 3", "tap StoreCloseButton", "wait 3");
