@@ -170,8 +170,9 @@ public class GoatSelectionHandler : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Escape is ignored while the pop-up is open, so the pop-up handles it alone.
-		if(Input.GetKeyDown(KeyCode.Escape) && !GoatMenuHandler.Instance.isPopUpEnable)
+		// Escape is ignored while the pop-up is open, so the pop-up handles it alone, and while
+		// the page or the camera animates.
+		if(Input.GetKeyDown(KeyCode.Escape) && !GoatMenuHandler.Instance.isPopUpEnable && !GlobalVariables.g_bIsAnimationAvaliable)
 		{
 			GoatMenuHandler.Instance._sbuttonClicked = "GoatSelectionBackBtn";
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,-30,0) , eCURRENTPAGE.Theme);

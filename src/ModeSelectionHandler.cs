@@ -87,10 +87,10 @@ public class ModeSelectionHandler : MonoBehaviour {
 	
 	void Update()
 	{
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && !GlobalVariables.g_bIsAnimationAvaliable)
 		{   	 		 			
 			// Escape sets the same close tag, turns the camera -30° to the theme page and plays
-			// the exit.
+			// the exit; like a tap, it waits while the entry or exit animates.
 			GoatMenuHandler.Instance._sbuttonClicked = "ModeCloseButton";
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,-30f,0f),eCURRENTPAGE.Theme);
 			

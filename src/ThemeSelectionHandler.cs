@@ -86,8 +86,8 @@ public class ThemeSelectionHandler : MonoBehaviour
 
     void Update()
     {
-		// Back is ignored while GoatMenuHandler reports a popup.
-		if (Input.GetKeyDown (KeyCode.Escape) && !GoatMenuHandler.Instance.isPopUpEnable) {
+		// Back is ignored while GoatMenuHandler reports a popup or the page animates.
+		if (Input.GetKeyDown (KeyCode.Escape) && !GoatMenuHandler.Instance.isPopUpEnable && !GlobalVariables.g_bIsAnimationAvaliable) {
 			GoatMenuHandler.Instance._sbuttonClicked = "ThemeSelectionBackButton";
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick (new Vector3 (0, -30,0), eCURRENTPAGE.Menu);
 			ExitAnimation();
