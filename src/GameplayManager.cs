@@ -100,6 +100,7 @@ public class GameplayManager : MonoBehaviour {
 	GameObject _Goat5;
 	[SerializeField]
 	GameObject mg_ParticleForCarEnbling;		//While changing the car, dust effect
+	GameObject mg_GoatShadow;					//Hidden on a mount; Find no longer sees it then
 	public string _sButtonClickTag = null;					//Button Tag Used for validating - which button is being clicked
 	[SerializeField]
 	SmooothFollowCamera CameraObjScript;		//Camera Script Holder
@@ -694,8 +695,8 @@ public class GameplayManager : MonoBehaviour {
 			CharacterController.Instance.transform.parent = null;
 			JumpButton.guiTexture.enabled = true;
             ChangeCamera();
-			if(GameObject.Find("Goat_Shadow")){
-				GameObject.Find("Goat_Shadow").SetActive(true);	
+			if(mg_GoatShadow){
+				mg_GoatShadow.SetActive(true);	
 			}
 		}else if(mController == eGAME_CONTROLLER.Car) {
 			_bChangingContoller = true;
@@ -1410,8 +1411,9 @@ public class GameplayManager : MonoBehaviour {
 		mGameContoller = controllerState;
 		_bChangingContoller = false;
 		
-		if(GameObject.Find("Goat_Shadow")){
-			GameObject.Find("Goat_Shadow").SetActive(false);	
+		mg_GoatShadow = GameObject.Find("Goat_Shadow");
+		if(mg_GoatShadow){
+			mg_GoatShadow.SetActive(false);	
 		}
 		
 		// This state blocks play-only input, such as the pause and camera buttons, until
