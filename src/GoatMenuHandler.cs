@@ -504,10 +504,9 @@ public class GoatMenuHandler : MonoBehaviour
 		else if(this.mg_LeftArrow.guiTexture.GetScreenRect().Contains(pos))
 		{
 			SoundHandler.Instance.PlayButtonClick();
-			// The bound is checked against the parent's current x, but the target is built from
-			// themePos. themePos starts at 0 and has to stay in step with the row, e.g. 0 → -0.81
-			// → -1.62.
-			if (this.mg_ThemesParent.transform.position.x < 0)
+			// The bound is checked against themePos, the row's target, so taps during the slide
+			// stay on the stops 0 → -0.81 → -1.62.
+			if (themePos < 0)
 			{
 				themePos = themePos + 0.81f;
 	    		// The row eases to its target over 0.35 s with an overshoot (easeOutBack).
@@ -517,7 +516,7 @@ public class GoatMenuHandler : MonoBehaviour
 		
 		else if (this.mg_RightArrow.guiTexture.GetScreenRect().Contains(pos))
 		{
-			if (this.mg_ThemesParent.transform.position.x > -1.62f)
+			if (themePos > -1.62f)
 			{
 				themePos = themePos - 0.81f;
     			iTween.MoveTo (this.mg_ThemesParent, iTween.Hash ("position", new Vector3 (themePos, 0,0 ), "time", 0.35f, "delay", 0, "easetype", iTween.EaseType.easeOutBack));
@@ -1036,7 +1035,7 @@ public class GoatMenuHandler : MonoBehaviour
 
 	private void moveToModeSelectionPage()										//move to Mode selection page
 	{
-		mCurrentPage = eCURRENTPAGE.GoatSelection;
+		mCurrentPage = eCURRENTPAGE.Mode;
 		
 		mg_ModeSeletionHandler.SetActive(true);
 	}
