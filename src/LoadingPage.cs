@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Persistent loading overlay. It waits a random short time, loads g_sSceneToBeLoaded, draws a
@@ -35,7 +34,6 @@ public class LoadingPage : MonoBehaviour
 	public int xpos1 = 0;
 	public int ypos1 = 0;	
 	int proStatus = 0;
-	static Dictionary<string,int> bi;
 	
     public void Awake()
     {

@@ -12,8 +12,7 @@ public class UnityAdsExample : MonoBehaviour {
 	private string iosGameId = "YOUR_IOS_GAME_ID";
 
 	void Start () {
-		string gameId = null;
-		gameId = androidGameId;
+		string gameId = androidGameId;
 
 		// Initialize runs only on supported devices, and is skipped when ads are already
 		// initialized.
