@@ -2,11 +2,11 @@ using UnityEngine;
     
 public class GameConfigs : MonoBehaviour
 {
-    public	static	GameConfigs	mee;
+    public	static	GameConfigs	Instance;
 	void Awake ()
     {
-		mee = this;
-		// Kept across scene loads so other scenes can reach the ads through mee.
+		Instance = this;
+		// Kept across scene loads so other scenes can reach the ads through Instance.
 		DontDestroyOnLoad(gameObject);
 	}
 	// Use this for initialization

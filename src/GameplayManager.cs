@@ -591,12 +591,12 @@ public class GameplayManager : MonoBehaviour {
 				
 		case "PauseButton":
 			Debug.Log("Pausebtn");						
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
             EnablePausePage();
 			break;
 		case "RetryButton":
 			Debug.Log("Pauseretrybtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			GoatMenuHandler.isRetryPress = true;
 			// Both retry and home reload through LoadingScene with GoatSelectionScene as the
 			// target. Retry raises isRetryPress and Home clears it.
@@ -608,7 +608,7 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case "GamePlayHome":
 			Debug.Log("Pausehomebtn");	
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			GoatMenuHandler.isRetryPress = false;
 			GlobalVariables.g_sSceneToBeLoaded	=	"GoatSelectionScene";
 			Application.LoadLevel("LoadingScene");
@@ -637,7 +637,7 @@ public class GameplayManager : MonoBehaviour {
 	void moregames()
 	{
 		Debug.Log("More Games");
-		GameConfigs.mee.ShowMoreGames();		
+		GameConfigs.Instance.ShowMoreGames();		
 	}
 	private void EnablePausePage()
 	{

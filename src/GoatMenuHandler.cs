@@ -778,14 +778,14 @@ public class GoatMenuHandler : MonoBehaviour
 			//---------------------MenuPage---------------------
 		case "MenuPagePlayButton":
 			Debug.Log("Playbtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,30f,0), eCURRENTPAGE.Theme);	
 			mg_MenuButtonsHandler.GetComponent<MenuButtonsHandler>().AnimateButtonAndDisable();
 			break;
 			
 		case "SettingsButton":
 			Debug.Log("settingsbtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,30f,0), eCURRENTPAGE.Settings);						
 			mg_MenuButtonsHandler.GetComponent<MenuButtonsHandler>().AnimateButtonAndDisable();
 			break;
@@ -798,7 +798,7 @@ public class GoatMenuHandler : MonoBehaviour
 			
 		case "CharacterSelectionButton":
 			Debug.Log("charecterselection");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			break;
 			#endregion
 			
@@ -814,7 +814,7 @@ public class GoatMenuHandler : MonoBehaviour
 			
 		case "GoatSelectionBackBtn":
 			Debug.Log("hourseselection");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,5f,0), eCURRENTPAGE.Theme);	
 			mg_GoatSelectionHandler.GetComponent<GoatSelectionHandler>().ExitAnimation();
 			break;
@@ -859,7 +859,7 @@ public class GoatMenuHandler : MonoBehaviour
 			
 		case "ThemeSelectionBackButton":
 			Debug.Log("backbtn");
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,-30f,0), eCURRENTPAGE.Menu);	
 			mg_ThemeSelectionHandler.GetComponent<ThemeSelectionHandler>().ExitAnimation();
 			break;
@@ -869,21 +869,21 @@ public class GoatMenuHandler : MonoBehaviour
 			//----------------------Mode Selection----------------------
 		case "Free_RoamButton":
 			Debug.Log("Roambtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			SoundHandler.Instance.PlayUpgradeAudio();
 			OnModeSelection(eGAMEPLAY_MODE.Mode_FreeRoam);
 			break;
 			
 		case "Time_TrialButton":
 			Debug.Log("trialbtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			SoundHandler.Instance.PlayUpgradeAudio();
 			OnModeSelection(eGAMEPLAY_MODE.Mode_Time_Trail);
 			break;
 			
 		case "ModeCloseButton":
 			Debug.Log("Modeclosebtn");
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,5f,0), eCURRENTPAGE.Theme);	
 			mg_ModeSeletionHandler.GetComponent<ModeSelectionHandler>().ExitAnimation();
 			break;
@@ -893,7 +893,7 @@ public class GoatMenuHandler : MonoBehaviour
 			//--------------------------StorePage--------------------
 		case "StorePageClsoe":
 			Debug.Log("storeclosebtn");
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,-30f,0), eCURRENTPAGE.Menu);	
 			mg_StorePageHandler.GetComponent<StorePageHandler>().ExitAnimation();
 			break;
@@ -903,7 +903,7 @@ public class GoatMenuHandler : MonoBehaviour
 			//--------------------------SettingsPage--------------------
 		case "SettingsPageClose":
 			Debug.Log("settingsclosebtn");
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			MenuPageCameraScript.mInstance.rotateCameraBasedOnButtonClick(new Vector3(0,-30f,0), eCURRENTPAGE.Menu);
 			mg_SetitngsPageHandler.GetComponent<SettingsPageHandler>().ExitAniamtion();
 			break;
@@ -1106,7 +1106,7 @@ public class GoatMenuHandler : MonoBehaviour
 	
 	void MoreGames()
 	{		
-		GameConfigs.mee.ShowMoreGames();
+		GameConfigs.Instance.ShowMoreGames();
 		Debug.Log("More Games Click");
 	}
 	#endregion

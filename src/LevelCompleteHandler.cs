@@ -115,7 +115,7 @@ public class LevelCompleteHandler : MonoBehaviour
 		if(lc_Next.guiTexture.GetScreenRect().Contains(position))
 		{
 			Debug.Log("nextbtn");
-			GameConfigs.mee.ShowAd();
+			GameConfigs.Instance.ShowAd();
 			OnButtonClick(lc_Next);
 			GameplayManager.Instance._sButtonClickTag = "RetryButton";
 			GameplayManager.Instance.ButtonClickAnimationComplete();	
@@ -124,7 +124,7 @@ public class LevelCompleteHandler : MonoBehaviour
 		if(lc_Home.guiTexture.GetScreenRect().Contains(position))
 		{
 			Debug.Log("Homebtn");
-			GameConfigs.mee.ShowUnityAd();
+			GameConfigs.Instance.ShowUnityAd();
 			OnButtonClick(lc_Home);
 			GameplayManager.Instance._sButtonClickTag = "GamePlayHome";
 			GameplayManager.Instance.ButtonClickAnimationComplete();
@@ -133,7 +133,7 @@ public class LevelCompleteHandler : MonoBehaviour
 		if(lc_MoreGame.guiTexture.GetScreenRect().Contains(position))
 		{
 			Debug.Log("Morebtn");
-			GameConfigs.mee.ShowMoreGames();
+			GameConfigs.Instance.ShowMoreGames();
 			OnButtonClick(lc_MoreGame);			
 		}
 	}
