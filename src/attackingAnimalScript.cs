@@ -4,7 +4,7 @@ public class attackingAnimalScript : MonoBehaviour
 {	
 	public GameObject Animal1;
 	public float Animal1Speed;
-	public GameObject Dinos;
+	public GameObject Goat;
 	float DistanceBt;
 	public int DistanceToFind;
 	public GameObject healthBar;
@@ -12,7 +12,7 @@ public class attackingAnimalScript : MonoBehaviour
 	
 	void Start () 
 	{
-		Dinos = GameObject.FindWithTag("GOAT").gameObject;
+		Goat = GameObject.FindWithTag("GOAT");
 		if (gameObject.GetComponent<AudioSource>() != null)
 			gameObject.audio.loop = true; 
 	}
@@ -21,7 +21,7 @@ public class attackingAnimalScript : MonoBehaviour
 	{	
 		if (FindDist() <= DistanceToFind) 
 		{			
-			LookingToDino();
+			LookingToGoat();
 			// Attack range is 0.5 beyond the stopping distance, so the animal attacks once it has
 			// stopped. For a Lion it stops at 1.5 and attacks under 2.0.
 			if (DistanceBt < animalType(transform.name) + 0.5f)
@@ -37,13 +37,13 @@ public class attackingAnimalScript : MonoBehaviour
 	
 	float FindDist()
 	{
-		DistanceBt = Vector3.Distance (Animal1.transform.position, Dinos.gameObject.transform.position);
+		DistanceBt = Vector3.Distance (Animal1.transform.position, Goat.transform.position);
 		return DistanceBt;
 	}
 		
-	void LookingToDino()
+	void LookingToGoat()
 	{		
-		Animal1.transform.LookAt(Dinos.transform);
+		Animal1.transform.LookAt(Goat.transform);
 		if(DistanceBt > animalType(transform.name))
 		{
 			Animal1.transform.Translate(Vector3.forward * Time.deltaTime * Animal1Speed);
