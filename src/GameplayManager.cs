@@ -815,8 +815,8 @@ public class GameplayManager : MonoBehaviour {
 		if(_component == null || _component.Length <= 0) {
 			return;
 		}
-		foreach(Component iTween in _component) {
-			Destroy(iTween);
+		foreach(Component tween in _component) {
+			Destroy(tween);
 		}
 
 		if(ScoringText) {
@@ -918,29 +918,29 @@ public class GameplayManager : MonoBehaviour {
 		// Returns only "+score". The item name set in each case is overwritten at the end. Object
 		// types not listed score 0 and show "+0".
 		Debug.Log(mObjectType);
-		float score = 0;
-		string sErrorMesg = string.Empty;
+		int score = 0;
+		string sScoreText = string.Empty;
 		switch(mObjectType)
 		{
 		case eOBJECT_TYPE.WOODENBOX:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Wooden Box "; score = 5;
+			sScoreText = "Wooden Box "; score = 5;
 			break;
 		case eOBJECT_TYPE.APPLE_FRUIT_BOX:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Apple Box "; score = 5;
+			sScoreText = "Apple Box "; score = 5;
 			break;
 		case eOBJECT_TYPE.MANGO_BOX:
 			SoundHandler.Instance.PlayHitSteel();
-			score = 5; sErrorMesg = "Mango Box "; 
+			score = 5; sScoreText = "Mango Box "; 
 			break;
 		case eOBJECT_TYPE.WATERMELON_BOX:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "WaterMelon Box "; score = 10;
+			sScoreText = "WaterMelon Box "; score = 10;
 			break;
 		case eOBJECT_TYPE.CART:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Cart "; score = 10;
+			sScoreText = "Cart "; score = 10;
 			// Hits count toward a task only in task mode, only while that task is unfinished, and,
 			// for village items and jungle animals, only when the scene's task flag is nonzero.
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0") && TaskHandler.Instance.task2 != 0){
@@ -950,11 +950,11 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.CART_WHEEL:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Cart Wheel "; score = 15;
+			sScoreText = "Cart Wheel "; score = 15;
 			break;
 		case eOBJECT_TYPE.BANANA_TREE:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Banana Tree "; score = 10;
+			sScoreText = "Banana Tree "; score = 10;
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[2].Equals("0") && TaskHandler.Instance.task3 != 0){
 				TaskHandler.Instance.mtThird+=1;
 				SetToTaskHandler(2,TaskHandler.Instance.mtThird, TaskHandler.Instance.mThird[TaskHandler.Instance.currentTaskIndex]);
@@ -969,27 +969,27 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.FENCE:
 			SoundHandler.Instance.PlayHitTRafficLight();
-			sErrorMesg = "Fence "; score = 10;
+			sScoreText = "Fence "; score = 10;
 			break;
 		case eOBJECT_TYPE.CABBAGE:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Cabbage "; score = 5;
+			sScoreText = "Cabbage "; score = 5;
 			break;
 		case eOBJECT_TYPE.PUMPKIN:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Pumpkin "; score = 5;
+			sScoreText = "Pumpkin "; score = 5;
 			break;
 		case eOBJECT_TYPE.GRAPES:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Grapes "; score = 10;
+			sScoreText = "Grapes "; score = 10;
 			break;
 		case eOBJECT_TYPE.REDFLOWER:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Flower "; score = 20;
+			sScoreText = "Flower "; score = 20;
 			break;
 		case eOBJECT_TYPE.SUNFLOWER:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Sun Flower "; score = 5;
+			sScoreText = "Sun Flower "; score = 5;
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[3].Equals("0") && TaskHandler.Instance.task4 != 0){
 				TaskHandler.Instance.mtFourth+=1;
 				SetToTaskHandler(3,TaskHandler.Instance.mtFourth, TaskHandler.Instance.mFourth[TaskHandler.Instance.currentTaskIndex]);
@@ -997,15 +997,15 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.WOOD:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Wood Bunch "; score = 10;
+			sScoreText = "Wood Bunch "; score = 10;
 			break;
 		case eOBJECT_TYPE.BARREL:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Barrel "; score = 5;
+			sScoreText = "Barrel "; score = 5;
 			break;
 		case eOBJECT_TYPE.FRUIT_SHOP:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Fruit Shop "; score = 20;
+			sScoreText = "Fruit Shop "; score = 20;
 				
 				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[0].Equals("0") && TaskHandler.Instance.task1 != 0) {
 						TaskHandler.Instance.mtFrist+=1;
@@ -1022,7 +1022,7 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.POT:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Pot "; score = 10;
+			sScoreText = "Pot "; score = 10;
 			break;
 
 
@@ -1031,7 +1031,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.WOODEN_BOX_2:
 		case eOBJECT_TYPE.WOODEN_BOX_3:
 			SoundHandler.Instance.PlayHitTRafficLight();
-			sErrorMesg = "Wooden Box "; score = 5;
+			sScoreText = "Wooden Box "; score = 5;
 			//4th Task - Achievements - Box Hit
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK) {
 				
@@ -1045,7 +1045,7 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.CITY_BARRICADE:
 			 SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Barricade "; score = 5;
+			sScoreText = "Barricade "; score = 5;
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0")) {
 				TaskHandler.Instance.mtSecond+=1;
 				SetToTaskHandler(1,TaskHandler.Instance.mtSecond, TaskHandler.Instance.mSecond[TaskHandler.Instance.currentTaskIndex]);
@@ -1053,7 +1053,7 @@ public class GameplayManager : MonoBehaviour {
 				break;
 		case eOBJECT_TYPE.CITY_BICYCLE:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "BiCycle "; score = 20;
+			sScoreText = "BiCycle "; score = 20;
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[0].Equals("0")){
 				TaskHandler.Instance.mtFrist+=1;
 				SetToTaskHandler(0,TaskHandler.Instance.mtFrist, TaskHandler.Instance.mFrist[TaskHandler.Instance.currentTaskIndex]);
@@ -1061,35 +1061,35 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.CITY_DUSTBIN:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "DustBin "; score = 10;
+			sScoreText = "DustBin "; score = 10;
 			break;
 		case eOBJECT_TYPE.CITY_FIREHYDRANT:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Fire Hydrant "; score = 5;
+			sScoreText = "Fire Hydrant "; score = 5;
 			break;
 		case eOBJECT_TYPE.CITY_GARBBAGEBAG:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Bag "; score = 5;
+			sScoreText = "Bag "; score = 5;
 			break;
 		case eOBJECT_TYPE.CITY_GARBBAGECOLLECTOR:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Garbbage Collector "; score = 10;
+			sScoreText = "Garbbage Collector "; score = 10;
 			break;
 		case eOBJECT_TYPE.CITY_MAILBOX:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Mail Box "; score = 15;
+			sScoreText = "Mail Box "; score = 15;
 			break;
 		case eOBJECT_TYPE.CITY_PAPERBOX:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Papaer Box "; score = 5;
+			sScoreText = "Papaer Box "; score = 5;
 			break;
 		case eOBJECT_TYPE.CITY_PATHBLOCKER:
 			SoundHandler.Instance.PlayHitBox();
-			sErrorMesg = "Path Blocker "; score = 5;
+			sScoreText = "Path Blocker "; score = 5;
 			break;
 		case eOBJECT_TYPE.CITY_STREETLAMP:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "StreetLight "; score = 5;
+			sScoreText = "StreetLight "; score = 5;
 				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[3].Equals("0")){
 						TaskHandler.Instance.mtFourth+=1;
 						SetToTaskHandler(3,TaskHandler.Instance.mtFourth, TaskHandler.Instance.mFourth[TaskHandler.Instance.currentTaskIndex]);
@@ -1097,10 +1097,10 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.CITY_WOODENCARTE:
 			SoundHandler.Instance.PlayHitWood();
-			sErrorMesg = "Wooden Box "; score = 10;
+			sScoreText = "Wooden Box "; score = 10;
 			break;
 		case eOBJECT_TYPE.CITY_Humans:
-			sErrorMesg = "Traffic Light "; score = 10;
+			sScoreText = "Traffic Light "; score = 10;
 			SoundHandler.Instance.PlayHitTRafficLight();
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[2].Equals("0")){
 					TaskHandler.Instance.mtThird+=1;
@@ -1128,7 +1128,7 @@ public class GameplayManager : MonoBehaviour {
 		case eOBJECT_TYPE.CITY_STREETSIGN_12:
 		case eOBJECT_TYPE.CITY_STREETSIGN_13:
 		case eOBJECT_TYPE.CITY_STREETSIGN_14:
-			sErrorMesg = "Sign Board "; score = 5;
+			sScoreText = "Sign Board "; score = 5;
 			SoundHandler.Instance.PlayHitSteel();
 
 			//5th Task - Achievements - Sign Board Hit
@@ -1141,11 +1141,11 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.JUNGLE_BEAR:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Bear"; score = 5;
+			sScoreText = "Bear"; score = 5;
 			break;
 		case eOBJECT_TYPE.JUNGLE_COW:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Cow"; score = 5;
+			sScoreText = "Cow"; score = 5;
 				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[0].Equals("0") && TaskHandler.Instance.task1 != 0){
 					TaskHandler.Instance.mtFrist+=1;
 					SetToTaskHandler(0,TaskHandler.Instance.mtFrist, TaskHandler.Instance.mFrist[TaskHandler.Instance.currentTaskIndex]);
@@ -1153,7 +1153,7 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.JUNGLE_DEER:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Deer"; score = 5;
+			sScoreText = "Deer"; score = 5;
 			if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[1].Equals("0") && TaskHandler.Instance.task2 != 0){
 					TaskHandler.Instance.mtSecond+=1;
 					SetToTaskHandler(1,TaskHandler.Instance.mtSecond, TaskHandler.Instance.mSecond[TaskHandler.Instance.currentTaskIndex]);
@@ -1161,11 +1161,11 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.JUNGLE_ELEPHANT:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Elephant"; score = 5;
+			sScoreText = "Elephant"; score = 5;
 			break;
 		case eOBJECT_TYPE.JUNGLE_HIPPO:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Hippo"; score = 5;
+			sScoreText = "Hippo"; score = 5;
 				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[3].Equals("0") && TaskHandler.Instance.task4 != 0){
 					TaskHandler.Instance.mtFourth+=1;
 					SetToTaskHandler(3,TaskHandler.Instance.mtFourth, TaskHandler.Instance.mFourth[TaskHandler.Instance.currentTaskIndex]);
@@ -1173,32 +1173,32 @@ public class GameplayManager : MonoBehaviour {
 			break;
 		case eOBJECT_TYPE.JUNGLE_LION:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Lion"; score = 5;
+			sScoreText = "Lion"; score = 5;
 			break;
 		case eOBJECT_TYPE.JUNGLE_RHINO:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Rhino"; score = 5;
+			sScoreText = "Rhino"; score = 5;
 			break;
 		case eOBJECT_TYPE.JUNGLE_SHEEP:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Sheep"; score = 5;
+			sScoreText = "Sheep"; score = 5;
 			break;
 		case eOBJECT_TYPE.JUNGLE_ZEBRA:
 			SoundHandler.Instance.PlayHitSteel();
-			sErrorMesg = "Zebra"; score = 5;
+			sScoreText = "Zebra"; score = 5;
 				if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && TaskHandler.Instance.TASK[2].Equals("0") && TaskHandler.Instance.task3 != 0){
 					TaskHandler.Instance.mtThird+=1;
 					SetToTaskHandler(2,TaskHandler.Instance.mtThird, TaskHandler.Instance.mThird[TaskHandler.Instance.currentTaskIndex]);
 				}
 			break;
 		}
-		sErrorMesg = "+" + score;
+		sScoreText = "+" + score;
 
 		// Score is added only in PlayState. Hits during a camera sweep, a pause or after the game
 		// ends give the floating text but no points. Both totals are saved on every hit.
 		if(mGameState == eGAME_STATE.PlayState) {
-			m_iCurrentScore += (int)score;
-			m_iTotalScore += (int)score;
+			m_iCurrentScore += score;
+			m_iTotalScore += score;
 			PlayerPrefs.SetInt(GlobalVariables.g_sTotalPointsScored,m_iTotalScore);
 		 	PlayerPrefs.SetInt(GlobalVariables.g_sCurrentScore,m_iCurrentScore);
 	    }
@@ -1212,7 +1212,7 @@ public class GameplayManager : MonoBehaviour {
 		if(GlobalVariables.mGamePlayMode == eGAMEPLAY_MODE.TASK && PlayerPrefs.GetInt(GlobalVariables.g_sAchievementBool+"2") == 0) {
 							PlayerPrefs.SetInt(GlobalVariables.g_sAchievementCurVal+"2",m_iCurrentScore);						
 		}
-		return sErrorMesg;
+		return sScoreText;
 			
 	}
 
