@@ -232,16 +232,16 @@ public class GoatSelectionHandler : MonoBehaviour
 			switch(selectedGoat)
 			{
 			case 2:
-				txt = string.Empty + Goat2;
+				txt = Goat2.ToString();
 				break;
 			case 3:
-				txt = string.Empty + Goat3;
+				txt = Goat3.ToString();
 				break;
 			case 4:
-				txt = string.Empty + Goat4;
+				txt = Goat4.ToString();
 				break;
 			case 5:
-				txt = string.Empty + Goat5;
+				txt = Goat5.ToString();
 				break;
 			}
 			mg_Text.text = txt;
