@@ -1,4 +1,4 @@
-// Jobs 12-22: the loading page and the gameplay scenes, each through the host's commands.
+// The loading page and the gameplay scenes, each through the host's commands.
 using UnityEngine;
 using Xunit;
 

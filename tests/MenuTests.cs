@@ -1,4 +1,4 @@
-// Jobs 1-11 of the menu scene, each through the host's commands.
+// The menu scene, each through the host's commands.
 using System.Linq;
 using UnityEngine;
 using Xunit;

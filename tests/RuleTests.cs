@@ -1,4 +1,4 @@
-// The rules and branches the jobs rest on: which goat loads, which tasks count, what the countdown,
+// The rules and branches the game rests on: which goat loads, which tasks count, what the countdown,
 // the intro skip and the vehicles do at their limits.
 using UnityEngine;
 using Xunit;
