@@ -27,8 +27,8 @@ public class MenuGoatManager : MonoBehaviour
 	public Material _mat;
     public Texture _tex;
 	
-	int mf_TotalAniamtionCount 				=	0;
-	int mf_CompletedAniamtionCount 			=	0;
+	int mi_TotalAnimationCount 				=	0;
+	int mi_CompletedAnimationCount 			=	0;
 	
 	void Start()
 	{		
@@ -59,18 +59,18 @@ public class MenuGoatManager : MonoBehaviour
 	public void animationCallback()
 	{
 		// Int range, so 3 to 6.
-		mf_TotalAniamtionCount			=	Random.Range(3,7);
-		mf_CompletedAniamtionCount		=	0;
+		mi_TotalAnimationCount			=	Random.Range(3,7);
+		mi_CompletedAnimationCount		=	0;
 		changeAnimation();
 	}
 	
 	void changeAnimation()
 	{
-		mf_CompletedAniamtionCount++;
+		mi_CompletedAnimationCount++;
 		
 		// Walking needs both the count past its target and this goat being the selected one; any
 		// other outcome plays an idle clip, and a count past its target starts again.
-		if((mf_CompletedAniamtionCount > mf_TotalAniamtionCount) && (mi_GoatID == GoatMenuHandler.Instance.mi_SelectedGoatID))
+		if((mi_CompletedAnimationCount > mi_TotalAnimationCount) && (mi_GoatID == GoatMenuHandler.Instance.mi_SelectedGoatID))
 		{
 			if(mi_GoatID == GoatMenuHandler.Instance.mi_SelectedGoatID)
 			{
@@ -78,9 +78,9 @@ public class MenuGoatManager : MonoBehaviour
 			}
 			return;
 		}
-		else if(mf_CompletedAniamtionCount > mf_TotalAniamtionCount)
+		else if(mi_CompletedAnimationCount > mi_TotalAnimationCount)
 		{
-			mf_CompletedAniamtionCount				=	0;
+			mi_CompletedAnimationCount				=	0;
 		}
 		
 		
